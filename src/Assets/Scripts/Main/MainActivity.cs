@@ -98,6 +98,8 @@ public class MainActivity : Activity {
 
 		CameraActivity.getInstance ().init ();
 		SoundManagerActivity.getInstance ().init ();
+		TemplatesActivity.getInstance ().init ();
+		AppPlayerPrefs.checkFirstInit ();
 		StartCoroutine (waitforWavesSound());
 
 		Analytics.GetInstance ().SendScreen ("Ini app");
