@@ -43,8 +43,6 @@ namespace UnityEngine {
 			this.y = y;
 		}
 
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) {
 			return Vector3.Lerp(a, b, t);
 		}

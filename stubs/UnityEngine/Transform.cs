@@ -13,7 +13,7 @@ namespace UnityEngine {
 		public Vector3 localScale = new Vector3(1, 1, 1);
 		float local_rotation;
 
-		public Transform parent { get { return parent_transform; } set { SetParent(value); } }
+		public Transform parent { get { return parent_transform; } }
 		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) {
