@@ -24,7 +24,7 @@ public class PlayTests : Game {
 	public void Weather_button_goes_sun_rain_night_sun_and_keys_set_it() {
 		run("wait 1", "press /Canvas/MainGUI changeMode");
 		Assert.Equal("cloud", get<Image>("/Canvas/MainGUI/WeatherButton").sprite.name);
-		Assert.True(active("/Sky/Rain") || find("/Sky/Rain").activeSelf);
+		Assert.True(find("/Sky/Rain").activeSelf);
 		Assert.Equal(1, get<CanvasGroup>("/Canvas/MainGUI/DarkClouds").alpha);
 		Assert.Equal(0.45f, get<SpriteRenderer>("/Sky").color.r);
 		run("press /Canvas/MainGUI changeMode");
@@ -133,7 +133,7 @@ public class PlayTests : Game {
 		Assert.Equal(90, bottle.transform.localEulerAngles.z, 1);
 		Assert.False(active(interior + "Bottle/Bubbles"));
 		Assert.Equal(1, printed("sound stop bubbles"));
-		float x_before = Camera.main.ScreenToWorldPoint(new Vector3(float.Parse(at(interior + "Table", 30).Split(' ')[0]), 0)).x;
+		float x_before = find(interior + "Table").transform.position.x + 30 * 2 * Camera.main.orthographicSize / Screen.height;
 		drag(interior + "Bottle", at(interior + "Table", 30));
 		Assert.Equal("Table", bottle.transform.parent.name);
 		Assert.Equal(x_before, bottle.transform.position.x, 1);
