@@ -6,7 +6,7 @@ public static class Language {
 	static string current;
 
 	static bool known(string code) {
-		return !string.IsNullOrEmpty(code) && code.Length == 2 && CultureInfo.GetCultures(CultureTypes.NeutralCultures).Any(culture => culture.TwoLetterISOLanguageName == code);
+		return !string.IsNullOrEmpty(code) && code.Length == 2 && CultureInfo.GetCultures(CultureTypes.NeutralCultures).Any(culture => !culture.Equals(CultureInfo.InvariantCulture) && culture.TwoLetterISOLanguageName == code);
 	}
 
 	/** At first the system's language, English where the system names none */

@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -96,14 +98,17 @@ public class RuleTests : Game {
 
 	[Fact]
 	public void First_init_runs_once_and_an_unknown_language_is_refused() {
+		// A first start on a machine whose system names no language (the C locale): the plugin holds no language yet
+		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+		typeof(Language).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		run("wait 0.1");
+		Assert.Equal("en", AppPlayerPrefs.language);
 		AppPlayerPrefs.recordValue("music", "0", AppPlayerPrefs.PARAM_TYPE.INT);
-		AppPlayerPrefs.language = "xx";
+		AppPlayerPrefs.language = "iv";
 		AppPlayerPrefs.language = "";
 		restart();
 		run("wait 0.1");
 		Assert.Equal("0", AppPlayerPrefs.getValue("music", AppPlayerPrefs.PARAM_TYPE.INT));
-		Assert.Equal(Language.CurrentLanguage(), AppPlayerPrefs.language);
-		Assert.NotEqual("xx", Language.CurrentLanguage());
+		Assert.Equal("en", AppPlayerPrefs.language);
 	}
 }
