@@ -57,6 +57,7 @@ public class PlayTests : Game {
 		Assert.True(active("/Canvas/SceneGUI/BackButton"));
 		Assert.False(active("/Canvas/SceneGUI/HideBoxButton"));
 		Assert.Equal(-0.58f, find("/Main Camera").transform.position.x, 2);
+		Assert.Equal(-10, find("/Main Camera").transform.position.z);
 		Assert.Equal(8, get<Camera>("/Main Camera").orthographicSize);
 		Assert.Equal(-19.16f, find("/Limit top left").transform.position.x, 2);
 		Assert.False(get<ScrollCamera>("/Main Camera").b_zoom);

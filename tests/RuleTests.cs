@@ -50,6 +50,7 @@ public class RuleTests : Game {
 		Assert.Equal(x, camera.position.x, 2);
 		run("move 1260 360", "wait 0.5");
 		Assert.True(camera.position.x > x + 1);
+		Assert.Equal(-10, camera.position.z, 2);
 		run("up");
 	}
 
@@ -94,6 +95,14 @@ public class RuleTests : Game {
 		Assert.True(sounds.IsPlayingMusic(SoundManagerActivity.ship));
 		sounds.StopMusic(SoundManagerActivity.ship);
 		Assert.False(sounds.IsPlayingMusic(SoundManagerActivity.ship));
+		sounds.PlaySound(SoundManagerActivity.fire, 0.5f);
+		sounds.PlayMusic(SoundManagerActivity.jungle, 0, true, 1);
+		run("wait 0.1");
+		sounds.PlayMusic(SoundManagerActivity.canon, 0, true, 1);
+		run("wait 1");
+		Assert.Equal(1, printed("sound play fire"));
+		Assert.False(sounds.IsPlayingMusic(SoundManagerActivity.jungle));
+		Assert.True(sounds.IsPlayingMusic(SoundManagerActivity.canon));
 	}
 
 	[Fact]

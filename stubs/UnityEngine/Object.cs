@@ -146,8 +146,8 @@ namespace UnityEngine {
 			return Engine.start_coroutine(this, routine);
 		}
 
-		public void StopAllCoroutines() {
-			Engine.stop_coroutines(this);
+		public void StopCoroutine(Coroutine routine) {
+			routine.done = true;
 		}
 	}
 

@@ -147,11 +147,11 @@ public class ScrollCamera : MonoBehaviour {
 	{
 		if (movement == "right")
 		{
-			this.desired_position = new Vector2(this.desired_position.x + Time.deltaTime * speed_cam, this.desired_position.y);	
+			this.desired_position = new Vector3(this.desired_position.x + Time.deltaTime * speed_cam, this.desired_position.y, this.desired_position.z);	
 		}
 		else
 		{
-			this.desired_position = new Vector2(this.desired_position.x - Time.deltaTime * speed_cam, this.desired_position.y);	
+			this.desired_position = new Vector3(this.desired_position.x - Time.deltaTime * speed_cam, this.desired_position.y, this.desired_position.z);	
 		}
 		
 		
@@ -159,7 +159,7 @@ public class ScrollCamera : MonoBehaviour {
 
 	public void resetCamera ()
 	{
-		this.desired_position = new Vector2((this.bottom_right.position.x + this.top_left.position.x) / 2, 0f);
+		this.desired_position = new Vector3((this.bottom_right.position.x + this.top_left.position.x) / 2, 0f, this.transform.position.z);
 		this.transform.position = this.desired_position;
 	}
 

@@ -39,6 +39,8 @@ public class SoundManagerActivity : Activity
 
 	protected bool fading_channel1;
 	protected bool fading_channel2;
+	protected Coroutine fade_channel1;
+	protected Coroutine fade_channel2;
 	
 	public bool b_music_muted;
 	public bool b_sounds_muted;
@@ -166,27 +168,29 @@ public class SoundManagerActivity : Activity
 
 		if (fading_channel1 || fading_channel2)
 		{
-			StopAllCoroutines(); 
+			if (fading_channel1) StopCoroutine(fade_channel1);
+			if (fading_channel2) StopCoroutine(fade_channel2);
+			fading_channel1 = fading_channel2 = false;
 		}
 
 		if (!channelMusic1.isPlaying)
 		{
 			channelMusic1.clip = audioClip;
 	    	channelMusic1.loop = loop;
-	    	StartCoroutine(fadeInSound(channelMusic1, volume));
+	    	fade_channel1 = StartCoroutine(fadeInSound(channelMusic1, volume));
 			if (channelMusic2.isPlaying)
 			{
-				StartCoroutine(fadeOutSound(channelMusic2, channelMusic2.volume));
+				fade_channel2 = StartCoroutine(fadeOutSound(channelMusic2, channelMusic2.volume));
 			}
 		}
 		else
 		{
 			channelMusic2.clip = audioClip;
 	    	channelMusic2.loop = loop;
-			StartCoroutine(fadeInSound(channelMusic2, volume));
+			fade_channel2 = StartCoroutine(fadeInSound(channelMusic2, volume));
 			if (channelMusic1.isPlaying)
 			{
-				StartCoroutine(fadeOutSound(channelMusic1, channelMusic1.volume));
+				fade_channel1 = StartCoroutine(fadeOutSound(channelMusic1, channelMusic1.volume));
 			}
 		}
 	}
@@ -254,7 +258,7 @@ public class SoundManagerActivity : Activity
 		{
 			if (fadeOut)
 			{
-				StartCoroutine(fadeOutSound(channelMusic1, channelMusic1.volume));
+				fade_channel1 = StartCoroutine(fadeOutSound(channelMusic1, channelMusic1.volume));
 			}
 			else
 			{
@@ -265,7 +269,7 @@ public class SoundManagerActivity : Activity
 		{
 			if (fadeOut)
 			{
-				StartCoroutine(fadeOutSound(channelMusic2, channelMusic2.volume));
+				fade_channel2 = StartCoroutine(fadeOutSound(channelMusic2, channelMusic2.volume));
 			}
 			else
 			{
