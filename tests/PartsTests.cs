@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/** Jobs 18 to 23: the parts the game rests on, through the running game */
+/** The parts the game rests on, through the running game */
 public class PartsTests : Game {
 	[Fact]
 	public void Sound_manager_plays_stops_fades_and_mutes() {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/** Jobs 1 to 17: the game as a person plays it, typed to the player */
+/** The game as a person plays it, typed to the player */
 public class PlayTests : Game {
 	[Fact]
 	public void Start_fades_in_plays_waves_and_music_and_shows_the_menu() {

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/** The rules, branches and error paths the jobs rest on */
+/** The rules, branches and error paths the game rests on */
 public class RuleTests : Game {
 	[Fact]
 	public void Drop_zone_refuses_an_object_too_big_or_when_full() {
