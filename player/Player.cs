@@ -63,7 +63,7 @@ public static class Player {
 			case "press":
 				GameObject target = GameObject.Find(words[1]);
 				if (target == null) Engine.print(words[1] + " not found");
-				else target.SendMessage(words[2], words.Length > 3 ? (object)int.Parse(words[3]) : null);
+				else target.SendMessage(words[2], words.Length > 3 ? int.Parse(words[3]) : null);
 				Engine.step(mouse);
 				break;
 			case "show":

@@ -205,7 +205,7 @@ namespace UnityEngine {
 
 		internal static void stop_coroutines(MonoBehaviour owner) {
 			foreach (Coroutine coroutine in coroutines) {
-				if (coroutine.owner == (Object)owner) coroutine.done = true;
+				if (coroutine.owner == owner) coroutine.done = true;
 			}
 		}
 
